@@ -1,0 +1,43 @@
+using UnityEngine;
+
+public class YSAchievementMenuPanel : YSPopUpPanel
+{
+	public static YSAchievementMenuPanel Instance;
+	public Object m_scrollItemPrefab;
+	public Transform m_contentTransform;
+
+	protected void Awake ()
+	{
+		base.Awake ();
+
+		Instance = this;
+
+		for (int i = 0; i < 10; i++) 
+		{
+			GameObject itemObject = (GameObject) Instantiate (m_scrollItemPrefab);
+			itemObject.transform.SetParent (m_contentTransform);
+			itemObject.transform.localScale = Vector3.one;
+			itemObject.transform.localPosition = Vector3.zero;
+
+			YSAchievementMenuItem menuItem = itemObject.GetComponent<YSAchievementMenuItem> ();
+			menuItem.SetAchievementInfo ((AchievementTypes)i);
+			menuItem.RefreshAll ();
+		}
+	}
+
+	public override void Open ()
+	{
+		base.Open ();
+
+		RefreshAll ();
+	}
+
+	public void RefreshAll ()
+	{
+		YSMenuItem[] items = GetComponentsInChildren<YSMenuItem> ();
+
+		foreach (YSMenuItem item in items) {
+			item.RefreshAll ();
+		}
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class YSCouponMenuItem : MonoBehaviour
+{
+	public YSCouponMenuItem ()
+	{
+	}
+
+	public void OnInputButtonClicked ()
+	{
+		YSCouponPanel.Instance.Open ();
+	}
+}
