@@ -50,7 +50,7 @@ public class YSChannelMenuItem : YSMenuItem
 	{
 		if (YSPlayerData.m_money >= m_info.m_price)
 		{
-			YSPlayerData.ReduceMoney (m_info.m_price);
+			YSPlayerData.ReduceMoney ((long)m_info.m_price);
 			YSPlayerData.BuyChannel (m_buildingType);
 			
 			YSChannelMenuPanel.Instance.RefreshAll ();

@@ -1,5 +1,4 @@
 using UnityEngine;
-using SimpleJSON;
 using System.IO;
 using CodeStage.AntiCheat.ObscuredTypes;
 using System.Collections.Generic;

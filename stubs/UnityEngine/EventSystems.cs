@@ -1,0 +1,30 @@
+// Stand-in for the Unity engine's UI event system (UnityEngine.EventSystems.EventSystem): tells
+// whether a pointer is over a UI object, as the host reports it; not Unity's code.
+namespace UnityEngine.EventSystems
+{
+    /// <summary>Put one in a scene that asks EventSystem.current.</summary>
+    public class EventSystem : MonoBehaviour
+    {
+        /// <summary>The first enabled event system on an active object of the scene; null if none.</summary>
+        public static EventSystem current
+        {
+            get
+            {
+                foreach (GameObject go in EngineHost.LiveGameObjects)
+                {
+                    EventSystem system = go.GetComponent<EventSystem>();
+                    if (system is not null && system.isActiveAndEnabled)
+                        return system;
+                }
+                return null;
+            }
+        }
+
+        /// <summary>Whether the mouse pointer (-1) is over a UI object this frame.</summary>
+        public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
+
+        /// <summary>Whether the pointer (a touch's fingerId) is over a UI object this frame, as set
+        /// by EngineHost.SetPointersOverUI (a tap on the room is not).</summary>
+        public bool IsPointerOverGameObject(int pointerId) { return Input.s_pointersOverUI.Contains(pointerId); }
+    }
+}
