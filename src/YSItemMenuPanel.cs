@@ -23,6 +23,7 @@ public class YSItemMenuPanel : YSPopUpPanel
 
 	// Use this for initialization
 	protected void Start () {
+        base.Start();
 
         // Loop runs once and builds only OffwallType 0.
         for (int i = 0; i < 1; i++)

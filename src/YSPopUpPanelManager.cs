@@ -113,7 +113,7 @@ public class YSPopUpPanelManager : MonoBehaviour
 			}
 			else
 			{
-				YSPopUpPanel popUpPanel = (YSPopUpPanel)this.m_panelStack.Pop();
+				YSPopUpPanel popUpPanel = (YSPopUpPanel)this.m_panelStack.Peek();
 				popUpPanel.Close();
 			}
 		}
