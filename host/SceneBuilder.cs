@@ -56,7 +56,11 @@ public static class SceneBuilder
         GameObject offwallHandler = new GameObject("YSOffwallHandler");
         offwallHandler.AddComponent<YSOffwallHandler>();
         Add<YSOffwallManager>().handerNameNAS = offwallHandler.name;
-        Add<YSTipManager>().m_tipCount = TipCount;
+        YSTipManager tipManager = Add<YSTipManager>();
+        tipManager.m_tipCount = TipCount;
+        // The ticker scrolls each tip from the right edge of the screen to past the left one.
+        tipManager.m_tipStartX = Screen.width;
+        tipManager.m_tipEndX = -Screen.width;
         YSHero hero = Add<YSHero>();
         hero.m_basePrice = 100;
         Add<YSStudioManager>();

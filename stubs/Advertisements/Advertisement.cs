@@ -1,5 +1,6 @@
 // Stand-in for Unity Ads (UnityEngine.Advertisements): an ad is always ready and "plays" at once,
 // reporting Finished, unless a test has set the result of the next ad with SetNextResultForTest.
+// As with a real ad, the result comes after the call that showed it has returned: on the next frame.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -15,8 +16,10 @@ namespace UnityEngine.Advertisements
     {
         private static ShowResult? s_nextResult;
 
-        /// <summary>True while an ad plays, i.e. while its result callback runs.</summary>
-        public static bool isShowing { get; private set; }
+        private static AdPlayer s_player;
+
+        /// <summary>True while an ad plays: from Show until its result has been reported.</summary>
+        public static bool isShowing { get { return s_player; } }
 
         public static bool IsReady() { return !isShowing; }
         public static bool IsReady(string placementId) { return !isShowing; }
@@ -28,15 +31,22 @@ namespace UnityEngine.Advertisements
             ShowResult result = s_nextResult ?? ShowResult.Finished;
             s_nextResult = null;
             Console.WriteLine("[Ads] ad " + (placementId ?? "(default)") + " played: " + result);
-            isShowing = true;
-            try
+            s_player = new GameObject("UnityAdsPlayer").AddComponent<AdPlayer>();
+            s_player.m_result = result;
+            s_player.m_callback = showOptions != null ? showOptions.resultCallback : null;
+        }
+
+        /// <summary>The playing ad: reports its result on its first frame, then is gone.</summary>
+        private class AdPlayer : MonoBehaviour
+        {
+            internal ShowResult m_result;
+            internal Action<ShowResult> m_callback;
+
+            private void Update()
             {
-                if (showOptions != null && showOptions.resultCallback != null)
-                    showOptions.resultCallback(result);
-            }
-            finally
-            {
-                isShowing = false;
+                Destroy(gameObject);
+                if (m_callback != null)
+                    m_callback(m_result);
             }
         }
 
