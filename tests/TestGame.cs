@@ -1,5 +1,7 @@
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -17,7 +19,7 @@ public class TestGame : IDisposable
     public TestGame()
     {
         Directory.CreateDirectory(PrefsFolder);
-        Game.Start(PrefsFolder);
+        Start();
     }
 
     /// <summary>
@@ -26,6 +28,26 @@ public class TestGame : IDisposable
     public void Restart()
     {
         Game.Quit();
+        Start();
+    }
+
+    /// <summary>
+    /// Each start is a new process to the scripts: their player data's tables start empty, as
+    /// Load only fills in the keys it finds.
+    /// </summary>
+    private void Start()
+    {
+        foreach (FieldInfo field in typeof(YSPlayerData).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        {
+            if (field.GetValue(null) is Array array)
+            {
+                Array.Clear(array);
+            }
+            else if (field.GetValue(null) is IDictionary table)
+            {
+                table.Clear();
+            }
+        }
         Game.Start(PrefsFolder);
     }
 
