@@ -97,7 +97,7 @@ namespace UnityEngine
         public static int height { get { return 1920; } }
     }
 
-    /// <summary>Log output, printed to the console; errors are also kept in EngineHost.LoggedErrors.</summary>
+    /// <summary>Log output, printed to the console.</summary>
     public static class Debug
     {
         public static void Log(object message)
@@ -112,13 +112,11 @@ namespace UnityEngine
 
         public static void LogError(object message)
         {
-            EngineHost.RecordError(message?.ToString() ?? "Null");
             Console.WriteLine("Error: " + message);
         }
 
         public static void LogException(Exception exception)
         {
-            EngineHost.RecordError(exception.ToString());
             Console.WriteLine("Exception: " + exception);
         }
     }

@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine's Component, Behaviour and Transform: a plain object model for the
 // host (components on GameObjects, enabled state, parent/child hierarchy with local and world
-// position, rotation and scale); not Unity's code.
+// position and scale); not Unity's code.
 using System;
 using System.Collections.Generic;
 
@@ -54,13 +54,12 @@ namespace UnityEngine
         public bool isActiveAndEnabled { get { return _enabled && _gameObject is not null && _gameObject.activeInHierarchy; } }
     }
 
-    /// <summary>Position, rotation and scale of an object, relative to its parent.</summary>
+    /// <summary>Position and scale of an object, relative to its parent (the scripts rotate nothing).</summary>
     public class Transform : Component
     {
         internal Transform _parent;
         internal readonly List<Transform> _children = new List<Transform>();
         private Vector3 _localPosition = Vector3.zero;
-        private Quaternion _localRotation = Quaternion.identity;
         private Vector3 _localScale = Vector3.one;
 
         internal Transform() { }
@@ -78,7 +77,7 @@ namespace UnityEngine
         public void SetParent(Transform parent) { SetParent(parent, true); }
 
         /// <summary>Moves this object under parent (null: to the root), as its last child. With
-        /// worldPositionStays the world position, rotation and scale are kept.</summary>
+        /// worldPositionStays the world position and scale are kept.</summary>
         public void SetParent(Transform parent, bool worldPositionStays)
         {
             for (Transform t = parent; t is not null; t = t._parent)
@@ -91,7 +90,6 @@ namespace UnityEngine
             }
             bool wasActive = _gameObject.activeInHierarchy;
             Vector3 worldPosition = position;
-            Quaternion worldRotation = rotation;
             Vector3 worldScale = lossyScale;
 
             _parent?._children.Remove(this);
@@ -103,7 +101,6 @@ namespace UnityEngine
             if (worldPositionStays)
             {
                 position = worldPosition;
-                rotation = worldRotation;
                 Vector3 parentScale = parent is null ? Vector3.one : parent.lossyScale;
                 _localScale = new Vector3(Divide(worldScale.x, parentScale.x), Divide(worldScale.y, parentScale.y), Divide(worldScale.z, parentScale.z));
             }
@@ -114,12 +111,6 @@ namespace UnityEngine
         {
             get { return _localPosition; }
             set { _localPosition = value; }
-        }
-
-        public Quaternion localRotation
-        {
-            get { return _localRotation; }
-            set { _localRotation = value; }
         }
 
         public Vector3 localScale
@@ -135,13 +126,6 @@ namespace UnityEngine
             set { _localPosition = _parent is null ? value : _parent.InverseTransformPoint(value); }
         }
 
-        /// <summary>World rotation.</summary>
-        public Quaternion rotation
-        {
-            get { return _parent is null ? _localRotation : _parent.rotation * _localRotation; }
-            set { _localRotation = _parent is null ? value : Quaternion.Inverse(_parent.rotation) * value; }
-        }
-
         /// <summary>World scale (the product of the local scales up the hierarchy).</summary>
         public Vector3 lossyScale
         {
@@ -151,7 +135,7 @@ namespace UnityEngine
         /// <summary>A point in this transform's local space, in world space.</summary>
         public Vector3 TransformPoint(Vector3 point)
         {
-            Vector3 inParent = _localRotation * Vector3.Scale(_localScale, point) + _localPosition;
+            Vector3 inParent = Vector3.Scale(_localScale, point) + _localPosition;
             return _parent is null ? inParent : _parent.TransformPoint(inParent);
         }
 
@@ -159,14 +143,13 @@ namespace UnityEngine
         public Vector3 InverseTransformPoint(Vector3 point)
         {
             Vector3 inParent = _parent is null ? point : _parent.InverseTransformPoint(point);
-            Vector3 unrotated = Quaternion.Inverse(_localRotation) * (inParent - _localPosition);
-            return new Vector3(Divide(unrotated.x, _localScale.x), Divide(unrotated.y, _localScale.y), Divide(unrotated.z, _localScale.z));
+            Vector3 local = inParent - _localPosition;
+            return new Vector3(Divide(local.x, _localScale.x), Divide(local.y, _localScale.y), Divide(local.z, _localScale.z));
         }
 
         internal void CopyLocalFrom(Transform source)
         {
             _localPosition = source._localPosition;
-            _localRotation = source._localRotation;
             _localScale = source._localScale;
         }
 

@@ -22,7 +22,6 @@ namespace UnityEngine
         private static readonly List<GameObject> s_prefabs = new List<GameObject>();
         private static readonly List<KeyValuePair<Object, float>> s_delayedDestroys = new List<KeyValuePair<Object, float>>();
         private static readonly Dictionary<(Type, string, int), MethodInfo> s_methodCache = new Dictionary<(Type, string, int), MethodInfo>();
-        private static readonly List<string> s_errors = new List<string>();
         private static bool s_buildMode;
         private static string s_pendingScene;
 
@@ -36,10 +35,6 @@ namespace UnityEngine
 
         /// <summary>The last URL given to Application.OpenURL.</summary>
         public static string LastOpenedUrl { get; internal set; }
-
-        /// <summary>Every message logged by Debug.LogError and every exception logged (thrown by a
-        /// life-cycle method, coroutine, message or click handler) since the last Reset.</summary>
-        public static IReadOnlyList<string> LoggedErrors { get { return s_errors; } }
 
         /// <summary>Root objects of the current scene in creation order (not prefabs, not destroyed).</summary>
         public static IEnumerable<GameObject> RootObjects
@@ -176,13 +171,6 @@ namespace UnityEngine
             Input.Set(down, held, up, touches);
         }
 
-        /// <summary>For the next Step only: the pointers (touch fingerIds; -1 the mouse) that are over
-        /// a UI object, as EventSystem.IsPointerOverGameObject reports them. None by default.</summary>
-        public static void SetPointersOverUI(params int[] pointerIds)
-        {
-            Input.SetPointersOverUI(pointerIds);
-        }
-
         /// <summary>OnApplicationPause(true) on every awoken behaviour active in hierarchy.</summary>
         public static void Pause() { Broadcast("OnApplicationPause", true); }
 
@@ -197,8 +185,8 @@ namespace UnityEngine
         }
 
         /// <summary>
-        /// Destroys every object, sets Time back to 0, clears input, QuitRequested, LastOpenedUrl,
-        /// LoggedErrors and the scripts' pending scene load, and reloads PlayerPrefs from
+        /// Destroys every object, sets Time back to 0, clears input, QuitRequested, LastOpenedUrl
+        /// and the scripts' pending scene load, and reloads PlayerPrefs from
         /// prefsFolder (or from the setting when null). Registered scenes stay registered.
         /// </summary>
         public static void Reset(string prefsFolder = null)
@@ -211,7 +199,6 @@ namespace UnityEngine
             Input.Clear();
             QuitRequested = false;
             LastOpenedUrl = null;
-            s_errors.Clear();
             PlayerPrefs.Load(prefsFolder);
         }
 
@@ -293,8 +280,6 @@ namespace UnityEngine
         {
             s_delayedDestroys.Add(new KeyValuePair<Object, float>(obj, at));
         }
-
-        internal static void RecordError(string message) { s_errors.Add(message); }
 
         private static void Awake(MonoBehaviour b)
         {

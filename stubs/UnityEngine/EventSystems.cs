@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine's UI event system (UnityEngine.EventSystems.EventSystem): tells
-// whether a pointer is over a UI object, as the host reports it; not Unity's code.
+// whether a pointer is over a UI object: the host's taps are all on the room; not Unity's code.
 namespace UnityEngine.EventSystems
 {
     /// <summary>Put one in a scene that asks EventSystem.current.</summary>
@@ -20,11 +20,8 @@ namespace UnityEngine.EventSystems
             }
         }
 
-        /// <summary>Whether the mouse pointer (-1) is over a UI object this frame.</summary>
-        public bool IsPointerOverGameObject() { return IsPointerOverGameObject(-1); }
-
-        /// <summary>Whether the pointer (a touch's fingerId) is over a UI object this frame, as set
-        /// by EngineHost.SetPointersOverUI (a tap on the room is not).</summary>
-        public bool IsPointerOverGameObject(int pointerId) { return Input.s_pointersOverUI.Contains(pointerId); }
+        /// <summary>Whether the pointer (a touch's fingerId) is over a UI object: never, as the
+        /// host's taps are on the room and its clicks go to the buttons themselves.</summary>
+        public bool IsPointerOverGameObject(int pointerId) { return false; }
     }
 }

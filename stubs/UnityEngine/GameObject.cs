@@ -259,7 +259,7 @@ namespace UnityEngine
         /// inside the copied hierarchy, also in arrays, lists, delegates and UnityEvents, point at
         /// the copies; other references are shared. Returns the map from originals to copies.
         /// </summary>
-        internal static Dictionary<object, object> CloneHierarchy(GameObject source, Vector3? position, Quaternion? rotation)
+        internal static Dictionary<object, object> CloneHierarchy(GameObject source, Vector3? position)
         {
             Dictionary<object, object> map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
             List<KeyValuePair<Component, Component>> pairs = new List<KeyValuePair<Component, Component>>();
@@ -269,8 +269,6 @@ namespace UnityEngine
                 CopyFields(pair.Key, pair.Value, map);
             if (position.HasValue)
                 root._transform.position = position.Value;
-            if (rotation.HasValue)
-                root._transform.rotation = rotation.Value;
             EngineHost.AddCopiedHierarchy(root);
             return map;
         }

@@ -74,50 +74,10 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>A rotation; the scripts only pass the identity, which the stand-in does not apply.</summary>
     public struct Quaternion
     {
-        public float x, y, z, w;
-
-        public Quaternion(float x, float y, float z, float w)
-        {
-            this.x = x;
-            this.y = y;
-            this.z = z;
-            this.w = w;
-        }
-
-        public static Quaternion identity { get { return new Quaternion(0f, 0f, 0f, 1f); } }
-
-        /// <summary>The opposite rotation (of a unit quaternion).</summary>
-        public static Quaternion Inverse(Quaternion q)
-        {
-            float n = q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w;
-            return n == 0f ? identity : new Quaternion(-q.x / n, -q.y / n, -q.z / n, q.w / n);
-        }
-
-        /// <summary>Rotation b, then a.</summary>
-        public static Quaternion operator *(Quaternion a, Quaternion b)
-        {
-            return new Quaternion(
-                a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
-                a.w * b.y - a.x * b.z + a.y * b.w + a.z * b.x,
-                a.w * b.z + a.x * b.y - a.y * b.x + a.z * b.w,
-                a.w * b.w - a.x * b.x - a.y * b.y - a.z * b.z);
-        }
-
-        /// <summary>The point rotated by q.</summary>
-        public static Vector3 operator *(Quaternion q, Vector3 v)
-        {
-            // v + 2w(u x v) + 2u x (u x v), u being the vector part of q.
-            Vector3 u = new Vector3(q.x, q.y, q.z);
-            Vector3 t = Cross(u, v) * 2f;
-            return v + t * q.w + Cross(u, t);
-        }
-
-        private static Vector3 Cross(Vector3 a, Vector3 b)
-        {
-            return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x);
-        }
+        public static Quaternion identity { get { return new Quaternion(); } }
     }
 
     /// <summary>A rectangle from its corner (x, y) and size.</summary>

@@ -143,7 +143,6 @@ namespace UnityEngine
 
         public bool isPlaying { get; private set; }
 
-        public AudioClip lastOneShotClip { get; private set; }
         public float lastOneShotVolume { get; private set; }
 
         public void Play()
@@ -182,7 +181,6 @@ namespace UnityEngine
         {
             if (clip is null || !CanPlay())
                 return;
-            lastOneShotClip = clip;
             lastOneShotVolume = _volume * volumeScale;
         }
 

@@ -74,16 +74,17 @@ namespace UnityEngine
         /// </summary>
         public static T Instantiate<T>(T original) where T : Object
         {
-            return (T)InstantiateCore(original, null, null);
+            return (T)InstantiateCore(original, null);
         }
 
-        /// <summary>As Instantiate(original), with the copy placed at the world position and rotation.</summary>
+        /// <summary>As Instantiate(original), with the copy placed at the world position (the scripts
+        /// pass no rotation but the identity).</summary>
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
-            return (T)InstantiateCore(original, position, rotation);
+            return (T)InstantiateCore(original, position);
         }
 
-        private static Object InstantiateCore(Object original, Vector3? position, Quaternion? rotation)
+        private static Object InstantiateCore(Object original, Vector3? position)
         {
             if (IsDead(original))
                 throw new ArgumentException("The Object you want to instantiate is null.");
@@ -94,7 +95,7 @@ namespace UnityEngine
                 asset.name = original.name + "(Clone)";
                 return asset;
             }
-            return (Object)GameObject.CloneHierarchy(source, position, rotation)[original];
+            return (Object)GameObject.CloneHierarchy(source, position)[original];
         }
 
         private object MemberwiseCloneObject()

@@ -68,7 +68,6 @@ namespace UnityEngine
         private static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>();
         private static readonly HashSet<KeyCode> s_up = new HashSet<KeyCode>();
         private static Touch[] s_touches = Array.Empty<Touch>();
-        internal static readonly HashSet<int> s_pointersOverUI = new HashSet<int>();
 
         /// <summary>When false, only the first touch is reported.</summary>
         public static bool multiTouchEnabled { get; set; } = true;
@@ -106,19 +105,12 @@ namespace UnityEngine
             s_touches = touches is null ? Array.Empty<Touch>() : (Touch[])touches.Clone();
         }
 
-        internal static void SetPointersOverUI(int[] pointerIds)
-        {
-            s_pointersOverUI.Clear();
-            s_pointersOverUI.UnionWith(pointerIds ?? Array.Empty<int>());
-        }
-
         internal static void Clear()
         {
             s_down.Clear();
             s_held.Clear();
             s_up.Clear();
             s_touches = Array.Empty<Touch>();
-            s_pointersOverUI.Clear();
         }
     }
 }
