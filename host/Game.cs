@@ -111,21 +111,10 @@ public static class Game
             return "no such object: " + path + "\n";
         }
 
-        Toggle toggle = target.GetComponent<Toggle>();
-        Button button = target.GetComponent<Button>();
-        Selectable selectable = toggle != null ? toggle : button;
-        if (!target.activeInHierarchy || selectable == null || !selectable.IsInteractable())
+        Selectable selectable = target.GetComponent<Toggle>() ?? (Selectable)target.GetComponent<Button>();
+        if (selectable == null || !selectable.Click())
         {
             return "not clickable: " + path + "\n";
-        }
-
-        if (toggle != null)
-        {
-            toggle.isOn = !toggle.isOn;
-        }
-        else
-        {
-            button.onClick.Invoke();
         }
         EngineHost.Step(FrameTime);
         return string.Empty;
