@@ -63,11 +63,13 @@ public class CollectionTests
             game.Run("click " + Story + "nextButton");
             game.Run("click " + Story + "prevButton");
             Assert.Equal(0, story.m_storyPageIdx);
+            Assert.Equal("00", story.m_storyImage.sprite.name);
             int pages = YSStoryDataManager.GetStoryInfo(StoryCodes.Intro).m_pageCount;
             for (int page = 1; page < pages; page++)
             {
                 game.Run("click " + Story + "nextButton");
                 Assert.Equal(page, story.m_storyPageIdx);
+                Assert.Equal(page.ToString("00"), story.m_storyImage.sprite.name);
                 Assert.True(MenuPlay.On(Story + "prevButton"));
             }
             game.Run("click " + Story + "nextButton");
@@ -79,6 +81,7 @@ public class CollectionTests
 
             Assert.Equal(1, YSStoryDataManager.GetStoryInfo(StoryCodes.Gear00_Get).m_pageCount);
             story.Open(StoryCodes.Gear00_Get, MenuPlay.Name("Gear.Gear00"));
+            Assert.Equal("00", story.m_storyImage.sprite.name);
             Assert.False(game.IsShown(Story + "nextButton"));
             game.Run("click " + Story + "okButton");
             Assert.False(game.IsShown("YSStoryDetailPanel"));
