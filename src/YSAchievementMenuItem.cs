@@ -88,8 +88,8 @@ public class YSAchievementMenuItem : YSMenuItem
 			m_rewardButton.interactable = true;
 			m_rewardText.text = "보상 받기";
 			m_targetValueText.text = string.Empty;
-			m_boughtFrame.enabled = true;
-			m_availableFrame.enabled = false;
+			m_boughtFrame.enabled = false;
+			m_availableFrame.enabled = true;
 		}
 		else
 		{

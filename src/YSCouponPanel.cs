@@ -81,7 +81,7 @@ public class YSCouponPanel : YSPopUpPanel
 		else 
 		{
 			bool isCorrectCoupon = false;
-			ArrayList allDataList = (ArrayList)YSMiniJSON.JsonDecode (www.text);
+			ArrayList allDataList = YSMiniJSON.JsonDecode (www.text) as ArrayList ?? new ArrayList ();
 
 			for (int i = 0; i < allDataList.Count; i++) 
 			{

@@ -52,7 +52,7 @@ public class YSLoadingSceneManager : YSSceneManager
         bool isAppInfoLoadingSuccess = false;
         string appInfoString = string.Empty;
 
-        WWW www = new WWW(YSGameManager.Instance.AppInfoFileUrl + "?" + Time.time.ToString());
+        WWW www = new WWW(YSGameManager.Instance.AppInfoFileUrl + "?" + System.DateTime.Now.Ticks.ToString());
         yield return www;
 
         if(string.IsNullOrEmpty(www.error))
@@ -64,8 +64,9 @@ public class YSLoadingSceneManager : YSSceneManager
 
         if(isAppInfoLoadingSuccess)
         {
-            Hashtable allDataHash = (Hashtable)YSMiniJSON.JsonDecode(appInfoString);
-            minVersion = int.Parse(allDataHash["min_execute_version"].ToString());
+            Hashtable allDataHash = YSMiniJSON.JsonDecode(appInfoString) as Hashtable;
+            if (allDataHash != null)
+                minVersion = int.Parse(allDataHash["min_execute_version"].ToString());
         }
 
         //플레이어 저장 데이터 이전 것 삭제

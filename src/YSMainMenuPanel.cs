@@ -219,6 +219,8 @@ public class YSMainMenuPanel : YSPanel
 	{
 		if (!YSGameManager.Instance.SkipUnityAds && YSUnityAdsManager.Instance.IsReadyRewardVideoAd())
             YSUnityAdsManager.Instance.ShowRewardVideoAd(OnRewardAdFinished, OnRewardAdSkippedOrFailed);
+		else
+			OnADRewardFinish();
 	}
 
 	/// <summary>
@@ -233,7 +235,7 @@ public class YSMainMenuPanel : YSPanel
 
 	/// <summary>
 	/// This grants the stored reward once and then clears the state, so a later ad starts fresh. It
-	/// runs on OK, on a failed or skipped ad, and after a doubled reward.
+	/// runs on OK, on a failed or skipped ad, when no ad is ready, and after a doubled reward.
 	/// </summary>
 	private void OnADRewardFinish()
 	{

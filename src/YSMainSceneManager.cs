@@ -245,8 +245,8 @@ public class YSMainSceneManager : YSSceneManager
             //상점에서 검색하지 않고 바로 데이터 추가
             YSPlayerData.AddMoney(addedMoney);
             YSMainMenuPanel.Instance.RefreshAll();
-            YSPlayerData.CheckAchievement(AchievementTypes.MoneyPerTap, (int)YSHero.Instance.GetMoneyPerTap());
-            YSPlayerData.CheckAchievement(AchievementTypes.MoneyPerSecond, (int)this.GetTotalEarningPerSec());
+            YSPlayerData.CheckAchievement(AchievementTypes.MoneyPerTap, YSHero.Instance.GetMoneyPerTap());
+            YSPlayerData.CheckAchievement(AchievementTypes.MoneyPerSecond, this.GetTotalEarningPerSec());
 
             YSPlayerData.Save();
         }

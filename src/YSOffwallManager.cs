@@ -99,7 +99,7 @@ public class YSOffwallManager : MonoBehaviour
             return;
         Nas.Plugin.Instance.open(userID);
 
-        isOpen = false;
+        isOpen = true;
     }
 		
 	/// <summary>

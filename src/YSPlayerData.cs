@@ -118,6 +118,10 @@ public class YSPlayerData
             {
                 ObscuredPrefs.SetInt("teacher_level_" + i.ToString().PadLeft(2, '0'), m_teacherLevelDict[(TeacherTypes)i]);
             }
+            else
+            {
+                ObscuredPrefs.DeleteKey("teacher_level_" + i.ToString().PadLeft(2, '0'));
+            }
         }
 
         for (int i = 0; i < 9; i++)

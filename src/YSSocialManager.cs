@@ -217,6 +217,7 @@ public class YSSocialManager : MonoBehaviour
         {
             byte[] pngData = savedImage.EncodeToPNG();
             builder = builder.WithUpdatedPngCoverImage(pngData);
+            Destroy(savedImage);
         }
 
 
@@ -237,15 +238,15 @@ public class YSSocialManager : MonoBehaviour
     /// </summary>
     Texture2D GetScreenshot()
     {
-        // Create a 1024x700 texture
+        // Create a texture as wide as the screen, in the 1024x700 shape
         Texture2D screenshot =
-            new Texture2D(1024, 700);
+            new Texture2D(Screen.width, Screen.width * 700 / 1024);
 
 
         screenshot.ReadPixels(
             new Rect(0, 0,
                      Screen.width,
-                     (Screen.width / 1024) * 700), 0, 0);
+                     Screen.width * 700 / 1024), 0, 0);
 
         return screenshot;
     }

@@ -132,6 +132,6 @@ public class YSSoundManager : MonoBehaviour
     public void LoadVolumeLevels()
     {
         m_fxVolumeLevel = PlayerPrefs.HasKey("fx_volume_level") ? PlayerPrefs.GetInt("fx_volume_level") : MaxVolumeLevel;
-        m_bgmVolumeLevel = m_fxVolumeLevel;
+        m_bgmVolumeLevel = PlayerPrefs.HasKey("bgm_volume_level") ? PlayerPrefs.GetInt("bgm_volume_level") : MaxVolumeLevel;
     }
 }

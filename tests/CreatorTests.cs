@@ -105,6 +105,12 @@ public class CreatorTests
             game.Run("tap");
             Assert.Equal(1f, YSSoundManager.Instance.m_fxAudioSource.lastOneShotVolume);
             Assert.Equal(1f, YSSoundManager.Instance.m_bgmAudioSource.volume);
+
+            YSSoundManager.Instance.BGMVolumeLevel = 2;
+            YSSoundManager.Instance.SaveVolumeLevels();
+            game.Restart();
+            Assert.Equal(2, YSSoundManager.Instance.BGMVolumeLevel);
+            Assert.Equal(YSSoundManager.MaxVolumeLevel, YSSoundManager.Instance.FXVolumeLevel);
         }
     }
 }

@@ -70,6 +70,12 @@ public class SaveTests
             Assert.True(game.IsShown("YSMainSceneManager/supporterList[0]"));
             Assert.True(game.IsShown("YSMainSceneManager/teacherList[1]"));
             Assert.True(game.IsShown("YSMainSceneManager/buildingList[2]"));
+
+            YSPlayerData.SellTeacher(TeacherTypes.Teacher01);
+            game.Run("wait 0.5");
+            game.Restart();
+            Assert.Equal(-1, YSPlayerData.GetTeacherLevel(TeacherTypes.Teacher01));
+            Assert.False(game.IsShown("YSMainSceneManager/teacherList[1]"));
         }
     }
 

@@ -79,6 +79,13 @@ public class ServiceTests
             Advertisement.SetNextResultForTest(ShowResult.Failed);
             game.Run("click YSDialogPanel/doubleButton");
             Assert.Equal(reward, (int)YSPlayerData.m_mana);
+
+            game.Run("wait 0.1");
+            game.Run("click YSMainMenuPanel/adButton");
+            int next = DialogReward(game);
+            Advertisement.Show("rewardedVideo", null); // another ad plays, so none is ready
+            game.Run("click YSDialogPanel/doubleButton");
+            Assert.Equal(reward + next, (int)YSPlayerData.m_mana);
         }
     }
 
@@ -91,6 +98,13 @@ public class ServiceTests
             Nas.Plugin.AddUserPointForTest(7);
             string wall = Capture(() => game.Run("click YSItemMenuPanel/contentTransform/OffwallItem(Clone)/useButton"));
             Assert.Contains("[NAS] offerwall opens", wall);
+            wall = Capture(() =>
+            {
+                YSOffwallManager.Instance.NASOpen();
+                YSOffwallManager.Instance.NASOpen(); // the wall is showing
+                game.Run("wait 0.1");
+            });
+            Assert.Single(wall.Split('\n'), line => line.StartsWith("[NAS] offerwall opens"));
             game.Run("pause");
             game.Run("resume");
 

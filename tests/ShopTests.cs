@@ -107,6 +107,11 @@ public class ShopTests
             Assert.Equal("접속 오류", game.Text("YSDialogPanel/titleText"));
             Assert.Equal(0, (int)YSPlayerData.m_mana);
 
+            YSGameManager.Instance.m_couponCheckUrl = new Uri(Path.Combine(SceneBuilder.ServerFolder, "app_info.json")).AbsoluteUri; // not a list
+            Assert.Equal("기간 만료 또는 사용이 불가능한 쿠폰입니다.", SendCoupon(game, coupon["coupon"].ToString()));
+            Assert.False(game.IsShown("YSLoadingLockPanel"));
+            Assert.Equal(0, (int)YSPlayerData.m_mana);
+
             YSGameManager.Instance.m_couponCheckUrl = url;
             SendCoupon(game, coupon["coupon"].ToString());
             Assert.Equal(int.Parse(coupon["size"].ToString()), (int)YSPlayerData.m_mana);

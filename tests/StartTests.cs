@@ -43,6 +43,7 @@ public class StartTests
     [Theory]
     [InlineData("{\"min_execute_version\": 2}", true)]
     [InlineData(null, false)] // no app info: nothing to compare, the game goes on
+    [InlineData("<html>busy</html>", false)] // no app info either
     public void UpdatePromptWhenTheAppIsBelowTheMinExecuteVersion(string appInfo, bool prompt)
     {
         string serverFolder = SceneBuilder.ServerFolder;

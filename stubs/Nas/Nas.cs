@@ -1,5 +1,5 @@
-// Stand-in for the NAS offerwall plugin (namespace Nas): init, open (printed; the wall then
-// closes) and the user's points, which start at 0 and grow only through AddUserPointForTest.
+// Stand-in for the NAS offerwall plugin (namespace Nas): init, open (printed; the wall closes
+// on the next frame) and the user's points, which start at 0 and grow only through AddUserPointForTest.
 // Answers go to the EventHandler on the GameObject named at init, as the plugin's messages would.
 using System;
 using UnityEngine;
@@ -45,10 +45,22 @@ namespace Nas
         public void open(string userId)
         {
             Console.WriteLine("[NAS] offerwall opens for user " + userId);
-            Console.WriteLine("[NAS] offerwall closes");
-            EventHandler handler = FindHandler();
-            if (handler != null)
-                handler.OnNASWallClose();
+            new GameObject("NASWall").AddComponent<Wall>().m_plugin = this;
+        }
+
+        /// <summary>The open wall: closes on its first frame, then is gone.</summary>
+        private class Wall : MonoBehaviour
+        {
+            internal Plugin m_plugin;
+
+            private void Update()
+            {
+                Destroy(gameObject);
+                Console.WriteLine("[NAS] offerwall closes");
+                EventHandler handler = m_plugin.FindHandler();
+                if (handler != null)
+                    handler.OnNASWallClose();
+            }
         }
 
         public void getUserPoint()
