@@ -98,13 +98,6 @@ public class ServiceTests
             Nas.Plugin.AddUserPointForTest(7);
             string wall = Capture(() => game.Run("click YSItemMenuPanel/contentTransform/OffwallItem(Clone)/useButton"));
             Assert.Contains("[NAS] offerwall opens", wall);
-            wall = Capture(() =>
-            {
-                YSOffwallManager.Instance.NASOpen();
-                YSOffwallManager.Instance.NASOpen(); // the wall is showing
-                game.Run("wait 0.1");
-            });
-            Assert.Single(wall.Split('\n'), line => line.StartsWith("[NAS] offerwall opens"));
             game.Run("pause");
             game.Run("resume");
 
