@@ -1,5 +1,6 @@
 // Stand-in for the NAS offerwall plugin (namespace Nas): init, open (printed; the wall closes
-// on the next frame) and the user's points, which start at 0 and grow only through AddUserPointForTest.
+// on the next frame) and the user's points, which start at 0 and grow only through
+// AddUserPointForTest.
 // Answers go to the EventHandler on the GameObject named at init, as the plugin's messages would.
 using System;
 using UnityEngine;
