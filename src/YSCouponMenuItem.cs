@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class YSCouponMenuItem : MonoBehaviour
 {
-	public YSCouponMenuItem ()
-	{
-	}
-
 	public void OnInputButtonClicked ()
 	{
 		YSCouponPanel.Instance.Open ();

@@ -68,12 +68,12 @@ public class YSMainMenuPanel : YSPanel
 		// A rate of zero or below means no item is active, so it is skipped; multiplying by it
 		// would show zero earnings.
 		if (YSMainSceneManager.Instance.m_itemAdditionalBonusRatePerTap > 0)
-			tapTotalEarning = (long)((float)tapTotalEarning * YSMainSceneManager.Instance.m_itemAdditionalBonusRatePerTap);
+			tapTotalEarning = (long)(tapTotalEarning * YSMainSceneManager.Instance.m_itemAdditionalBonusRatePerTap);
 
 		//초당 획득 버프
 		long secTotalEarning = YSMainSceneManager.Instance.GetTotalEarningPerSec();
 		if (YSMainSceneManager.Instance.m_itemAdditionalBonusRatePerSec > 0)
-			secTotalEarning = (long)((float)secTotalEarning * YSMainSceneManager.Instance.m_itemAdditionalBonusRatePerSec);
+			secTotalEarning = (long)(secTotalEarning * YSMainSceneManager.Instance.m_itemAdditionalBonusRatePerSec);
 
 		m_baseEarningPerTapText.text = YSGlobal.GetMoneyString(tapTotalEarning) + "/탭";
 		m_baseEarningPerSecText.text = YSGlobal.GetMoneyString(secTotalEarning) + "/초";
@@ -309,8 +309,7 @@ public class YSMainMenuPanel : YSPanel
 	{
 		if (YSSocialManager.Instance.IsLoggedIn)
 		{
-			// The score is cast from the subscriber count to int before it is reported.
-			YSSocialManager.Instance.ReportProgress((int)YSPlayerData.m_totalSubscriberCount);
+			YSSocialManager.Instance.ReportProgress(YSPlayerData.m_totalSubscriberCount);
 			YSSocialManager.Instance.ShowLeaderboard();
 		}
 		else

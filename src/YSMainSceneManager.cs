@@ -159,7 +159,7 @@ public class YSMainSceneManager : YSSceneManager
     /// </summary>
     private void ShowTapEffect()
     {
-        GameObject gameObj = Instantiate(this.m_tapEffectPrefab, this.m_tapEffectPointTransform.position, Quaternion.identity);
+        Instantiate(this.m_tapEffectPrefab, this.m_tapEffectPointTransform.position, Quaternion.identity);
     }
 
     /// <summary>
@@ -175,9 +175,9 @@ public class YSMainSceneManager : YSSceneManager
             YSMainMenuPanel.Instance.RefreshBadge();
             YSSoundManager.Instance.PlayFx(this.m_subscriberGetFx);
 
-            YSPlayerData.CheckAchievement(AchievementTypes.TotalSubscriberCount, (int)YSPlayerData.m_totalSubscriberCount);
+            YSPlayerData.CheckAchievement(AchievementTypes.TotalSubscriberCount, YSPlayerData.m_totalSubscriberCount);
 
-            YSSocialManager.Instance.ReportProgress((int)YSPlayerData.m_totalSubscriberCount);
+            YSSocialManager.Instance.ReportProgress(YSPlayerData.m_totalSubscriberCount);
 
             this.m_tapCountForSubscriber = 0;
         }
@@ -472,11 +472,11 @@ public class YSMainSceneManager : YSSceneManager
         }
         else
         {
-            ObscuredLong pauseTime = (ObscuredLong)CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("PauseTime", 0);            
+            ObscuredLong pauseTime = CodeStage.AntiCheat.ObscuredTypes.ObscuredPrefs.GetLong("PauseTime", 0);            
             if(pauseTime > 0)
             {                
                 //최대 3시간
-                TimeSpan idleTimeSpan = DateTime.Now - new System.DateTime((long)pauseTime);
+                TimeSpan idleTimeSpan = DateTime.Now - new System.DateTime(pauseTime);
                 long tempIdleMoney = (long)(this.GetTotalEarningPerSec() * idleTimeSpan.TotalSeconds);
 
                 if(tempIdleMoney > this.GetTotalEarningPerSec() * (60 * 60 * 3))

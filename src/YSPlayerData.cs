@@ -253,9 +253,8 @@ public class YSPlayerData
 	// 최고 점수 기록 되었다면 true
 	public static bool CheckAndRegisterSinglePlayHighScore(float score)
 	{
-		// The cast compares the plain float value. Only a strictly higher score replaces the
-		// record, so a tie returns false.
-		if ((float)m_singlePlayHighScore < score)
+		// Only a strictly higher score replaces the record, so a tie returns false.
+		if (m_singlePlayHighScore < score)
 		{
 			m_singlePlayHighScore = score ;
 			return true;
@@ -385,7 +384,7 @@ public class YSPlayerData
             YSPlayerData.CalculateSupporters();
             YSPlayerData.CalculateTapBonusRate();
 
-            YSGAManager.Instance.LogEvent("스탭", "레벨업", YSLocalizationManager.GetText("Supporter." + supporterType.ToString() + ".Name"), (long)m_supporterLevelDict[supporterType]);
+            YSGAManager.Instance.LogEvent("스탭", "레벨업", YSLocalizationManager.GetText("Supporter." + supporterType.ToString() + ".Name"), m_supporterLevelDict[supporterType]);
             return true;
         }
 
@@ -468,7 +467,7 @@ public class YSPlayerData
         {
             m_teacherLevelDict[teacherType]++;
             CalculateTeachers();
-            YSGAManager.Instance.LogEvent("스타유튜버", "레벨업", YSLocalizationManager.GetText("Teacher." + teacherType.ToString() + ".Name"), (long)m_teacherLevelDict[teacherType]);
+            YSGAManager.Instance.LogEvent("스타유튜버", "레벨업", YSLocalizationManager.GetText("Teacher." + teacherType.ToString() + ".Name"), m_teacherLevelDict[teacherType]);
             return true;
         }
 
@@ -742,7 +741,7 @@ public class YSPlayerData
     {
         if (YSAchievementDataManager.GetAchievmentInfo(achievementType).CheckType == AchievementCheckTypes.Accumulate)
         {
-            m_achievedValueList[(int)achievementType] += (long)value;
+            m_achievedValueList[(int)achievementType] += value;
         }
         else
         {
@@ -757,8 +756,6 @@ public class YSPlayerData
     {
         // Reads the level at the next-reward index. Once every level has been rewarded this index
         // equals the list count, so IsAllRewardedAchievement must be checked first.
-        YSAchievementLevelInfo levelInfo = YSAchievementDataManager.GetAchievmentInfo(achievementType).LevelInfoList[m_nextAchievementLevelList[(int)achievementType]];
-
         if (m_achievedValueList[(int)achievementType] >= YSAchievementDataManager.GetAchievmentInfo(achievementType).LevelInfoList[m_nextAchievementLevelList[(int)achievementType]].GoalValue)
         {
             return true;

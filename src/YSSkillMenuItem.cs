@@ -75,7 +75,7 @@ public class YSSkillMenuItem : YSMenuItem
 			m_upgradeButton.gameObject.SetActive(true);
             // Stored levels start at 0, so the label adds 1. For example, a stored 0 shows as
             // "Lv.1".
-            m_levelText.text = "Lv." + (int)(YSPlayerData.GetSkillLevel(m_skillType) + 1);
+            m_levelText.text = "Lv." + (YSPlayerData.GetSkillLevel(m_skillType) + 1);
             m_upgradePriceText.text = m_info.GetNextLevelUpPrice(YSPlayerData.GetSkillLevel(m_skillType)).ToString();
 			
 			m_boughtFrame.enabled = false;

@@ -89,12 +89,8 @@ public class YSSocialManager : MonoBehaviour
         if (!IsLoggedIn)
             return;
 
-        string leaderboardId = string.Empty;
-
         // This method always reports to the Google Play board, whatever LeaderboardId returns.
-        leaderboardId = m_googlePlayLeaderboardId;
-
-        Social.ReportScore(score, leaderboardId, success =>
+        Social.ReportScore(score, m_googlePlayLeaderboardId, success =>
         {
         });
     }
