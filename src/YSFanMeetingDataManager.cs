@@ -18,16 +18,16 @@ public class YSFanMeetingDataManager {
         var json = (Hashtable)YSMiniJSON.JsonDecode(data);
         // There is one base level-up price for all fan meetings, not one per entry.
         m_baseLevelUpPrice = int.Parse(json["BaseLevelUpPrice"].ToString());
-        var buildings = (ArrayList)(json["FanMeetings"]);
-        for (int i = 0; i < buildings.Count; ++i) {
-            var buildingInfo = new YSFanMeetingInfo();
-            var buildingInfoHash = (Hashtable)buildings[i];
-            buildingInfo.m_fanMeetingType = (FanMeetingTypes)Enum.Parse(typeof(FanMeetingTypes), buildingInfoHash["FanMeetingType"].ToString());
-            buildingInfo.m_unlockLevel = int.Parse(buildingInfoHash["UnlockLevel"].ToString());
+        var fanMeetings = (ArrayList)(json["FanMeetings"]);
+        for (int i = 0; i < fanMeetings.Count; ++i) {
+            var fanMeetingInfo = new YSFanMeetingInfo();
+            var fanMeetingInfoHash = (Hashtable)fanMeetings[i];
+            fanMeetingInfo.m_fanMeetingType = (FanMeetingTypes)Enum.Parse(typeof(FanMeetingTypes), fanMeetingInfoHash["FanMeetingType"].ToString());
+            fanMeetingInfo.m_unlockLevel = int.Parse(fanMeetingInfoHash["UnlockLevel"].ToString());
 
             // On a duplicate fan meeting type the first entry wins.
-            if (m_fanMeetingInfoDict.ContainsKey(buildingInfo.m_fanMeetingType)) continue;
-            m_fanMeetingInfoDict.Add(buildingInfo.m_fanMeetingType, buildingInfo);
+            if (m_fanMeetingInfoDict.ContainsKey(fanMeetingInfo.m_fanMeetingType)) continue;
+            m_fanMeetingInfoDict.Add(fanMeetingInfo.m_fanMeetingType, fanMeetingInfo);
         }
     }
 

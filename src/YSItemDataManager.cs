@@ -4,7 +4,7 @@ using System;
 using UnityEngine;
 
 public class YSItemDataManager {
-    public static Dictionary<ItemTypes, YSItemInfo> m_buildingInfoDict = new Dictionary<ItemTypes, YSItemInfo>();
+    public static Dictionary<ItemTypes, YSItemInfo> m_itemInfoDict = new Dictionary<ItemTypes, YSItemInfo>();
 
 	public static void LoadDataFile(string dataFilePath) {
 		TextAsset allDataText = (TextAsset)Resources.Load(dataFilePath);
@@ -12,32 +12,32 @@ public class YSItemDataManager {
 	}
 
 	public static void LoadData(string data) {
-		m_buildingInfoDict.Clear();
+		m_itemInfoDict.Clear();
 
 		var json = (Hashtable)YSMiniJSON.JsonDecode(data);
-		var buildings = (ArrayList)json["Items"];
-		for (int i = 0; i < buildings.Count; ++i) {
-			var buildingInfo = new YSItemInfo();
-			var buildingInfoHash = (Hashtable)buildings[i];
-			buildingInfo.m_itemType = (ItemTypes)Enum.Parse(typeof(ItemTypes), buildingInfoHash["ItemType"].ToString());
+		var items = (ArrayList)json["Items"];
+		for (int i = 0; i < items.Count; ++i) {
+			var itemInfo = new YSItemInfo();
+			var itemInfoHash = (Hashtable)items[i];
+			itemInfo.m_itemType = (ItemTypes)Enum.Parse(typeof(ItemTypes), itemInfoHash["ItemType"].ToString());
 			// EffectRate is stored as given, with no scaling by 0.01, unlike the percentage fields
 			// in the other tables.
-			buildingInfo.m_effectRate = float.Parse(buildingInfoHash["EffectRate"].ToString());
-			buildingInfo.m_effectTime = float.Parse(buildingInfoHash["EffectTime"].ToString());
+			itemInfo.m_effectRate = float.Parse(itemInfoHash["EffectRate"].ToString());
+			itemInfo.m_effectTime = float.Parse(itemInfoHash["EffectTime"].ToString());
 			// The price is parsed as int, so a value outside the int range throws.
-			buildingInfo.m_price = int.Parse(buildingInfoHash["Price"].ToString());
+			itemInfo.m_price = int.Parse(itemInfoHash["Price"].ToString());
 
 			// On a duplicate item type the first entry wins.
-			if (m_buildingInfoDict.ContainsKey(buildingInfo.m_itemType)) continue;
-			m_buildingInfoDict.Add(buildingInfo.m_itemType, buildingInfo);
+			if (m_itemInfoDict.ContainsKey(itemInfo.m_itemType)) continue;
+			m_itemInfoDict.Add(itemInfo.m_itemType, itemInfo);
 		}
 	}
 
 	/// <summary>
 	/// Returns null when the item type is absent.
 	/// </summary>
-	public static YSItemInfo GetItemInfo(ItemTypes supporterType) {
-		return m_buildingInfoDict.ContainsKey(supporterType) ? m_buildingInfoDict[supporterType] : null;
+	public static YSItemInfo GetItemInfo(ItemTypes itemType) {
+		return m_itemInfoDict.ContainsKey(itemType) ? m_itemInfoDict[itemType] : null;
 	}
 }
 

@@ -420,17 +420,17 @@ public class YSPlayerData
 
 	public static int GetTeacherBoughtCount()
 	{
-		int levelTotal = 0;
+		int boughtCount = 0;
 
 		for (int i = 0; i < 9; i++)
 		{
 			if (IsTeacherBought((TeacherTypes)i))
 			{
-                levelTotal++;			
+                boughtCount++;			
 			}
 		}
 
-		return levelTotal;
+		return boughtCount;
 	}
 
     public static bool BuyTeacher(TeacherTypes teacherType)
@@ -496,17 +496,17 @@ public class YSPlayerData
 
     public static int GetStaffShowBoughtCount()
     {
-        int levelTotal = 0;
+        int boughtCount = 0;
 
         for (int i = 0; i < 9; i++)
         {
             if (IsStaffShowBought((StaffShowTypes)i))
             {
-                levelTotal++;
+                boughtCount++;
             }
         }
 
-        return levelTotal;
+        return boughtCount;
     }
 
     public static System.DateTime GetStaffShowBoughtTime(StaffShowTypes giftType)
@@ -556,17 +556,17 @@ public class YSPlayerData
 
     public static int GetChannelBoughtCount()
     {
-        int levelTotal = 0;
+        int boughtCount = 0;
 
         for (int i = 0; i < 9; i++)
         {
             if (IsChannelBought((ChannelTypes)i))
             {
-                levelTotal++;
+                boughtCount++;
             }
         }
 
-        return levelTotal;
+        return boughtCount;
     }
 
     public static System.DateTime GetChannelBoughtTime(ChannelTypes channelType)
@@ -615,17 +615,17 @@ public class YSPlayerData
 
     public static int GetCarBoughtCount()
     {
-        int levelTotal = 0;
+        int boughtCount = 0;
 
         for (int i = 0; i < 9; i++)
         {
             if (IsGearBought((GearTypes)i))
             {
-                levelTotal++;
+                boughtCount++;
             }
         }
 
-        return levelTotal;
+        return boughtCount;
     }
 
     public static bool BuyGear(GearTypes gearType)
@@ -672,28 +672,28 @@ public class YSPlayerData
         YSGAManager.Instance.LogEvent("방송장비", "판매", YSLocalizationManager.GetText("Gear." + gearType.ToString() + ".Name"));
     }
 
-    public static void EquipGear(GearTypes gearype)
+    public static void EquipGear(GearTypes gearType)
     {
         // Equipping is ignored unless the gear is owned.
-        if (m_gearBoughtDict.ContainsKey(gearype) == true)
+        if (m_gearBoughtDict.ContainsKey(gearType) == true)
         {
-            m_equippedCarType = gearype;
+            m_equippedCarType = gearType;
         }
     }
 
     public static int GetResidenceBoughtCount()
     {
-        int levelTotal = 0;
+        int boughtCount = 0;
 
         for (int i = 0; i < 9; i++)
         {
             if (IsResidenceBought((StudioTypes)i))
             {
-			          levelTotal++;
+			          boughtCount++;
             }
         }
 
-        return levelTotal;
+        return boughtCount;
     }
 
     public static bool BuyResidence(StudioTypes residenceType)

@@ -48,7 +48,7 @@ public class YSStaffShowMenuItem : YSMenuItem
 	/// <summary>
 	/// The icon list is indexed by enum value, so it must follow the StaffShowTypes order.
 	/// </summary>
-	public void SetstaffShowInfo(StaffShowTypes staffShowType)
+	public void SetStaffShowInfo(StaffShowTypes staffShowType)
 	{
 		m_staffShowType = staffShowType;
 		m_info = YSStaffShowDataManager.GetStaffShowInfo(m_staffShowType);

@@ -24,7 +24,7 @@ public class YSStaffShowMenuPanel : YSPopUpPanel
 			item.transform.localPosition = Vector3.zero;
 
 			YSStaffShowMenuItem staffItem = item.GetComponent<YSStaffShowMenuItem>();
-			staffItem.SetstaffShowInfo((StaffShowTypes)i);
+			staffItem.SetStaffShowInfo((StaffShowTypes)i);
             staffItem.RefreshAll();
 		}
 	}

@@ -16,19 +16,19 @@ public class YSStudioDataManager {
 		m_studioInfoDict.Clear();
 
 		var json = (Hashtable)YSMiniJSON.JsonDecode(data);
-		var buildings = (ArrayList)json["Studios"];
-		for (int i = 0; i < buildings.Count; ++i) {
-			var buildingInfo = new YSStudioInfo();
-			var buildingInfoHash = (Hashtable)buildings[i];
-			buildingInfo.m_studioType = (StudioTypes)Enum.Parse(typeof(StudioTypes), buildingInfoHash["StudioType"].ToString());
-			buildingInfo.m_unlockLevel = int.Parse(buildingInfoHash["UnlockLevel"].ToString());
-			buildingInfo.m_buyPrice = long.Parse(buildingInfoHash["BuyPrice"].ToString());
+		var studios = (ArrayList)json["Studios"];
+		for (int i = 0; i < studios.Count; ++i) {
+			var studioInfo = new YSStudioInfo();
+			var studioInfoHash = (Hashtable)studios[i];
+			studioInfo.m_studioType = (StudioTypes)Enum.Parse(typeof(StudioTypes), studioInfoHash["StudioType"].ToString());
+			studioInfo.m_unlockLevel = int.Parse(studioInfoHash["UnlockLevel"].ToString());
+			studioInfo.m_buyPrice = long.Parse(studioInfoHash["BuyPrice"].ToString());
 			// The base earning must be a whole number, because it is parsed as a long.
-			buildingInfo.m_baseEarningPerSec = long.Parse(buildingInfoHash["BaseEarningPerSec"].ToString());
+			studioInfo.m_baseEarningPerSec = long.Parse(studioInfoHash["BaseEarningPerSec"].ToString());
 			
 			// On a duplicate studio type the first entry wins.
-			if (m_studioInfoDict.ContainsKey(buildingInfo.m_studioType)) continue;
-            m_studioInfoDict.Add(buildingInfo.m_studioType, buildingInfo);
+			if (m_studioInfoDict.ContainsKey(studioInfo.m_studioType)) continue;
+            m_studioInfoDict.Add(studioInfo.m_studioType, studioInfo);
 		}
 	}
 

@@ -4,7 +4,7 @@ using System;
 using UnityEngine;
 
 public class YSTeacherDataManager {
-    public static Dictionary<TeacherTypes, YSTeacherInfo> m_buildingInfoDict = new Dictionary<TeacherTypes, YSTeacherInfo>();
+    public static Dictionary<TeacherTypes, YSTeacherInfo> m_teacherInfoDict = new Dictionary<TeacherTypes, YSTeacherInfo>();
 
 	public static void LoadDataFile(string dataFilePath)
 	{
@@ -13,27 +13,27 @@ public class YSTeacherDataManager {
 	}
 
 	public static void LoadData(string data) {
-		m_buildingInfoDict.Clear();
+		m_teacherInfoDict.Clear();
 
 		var json = (Hashtable)YSMiniJSON.JsonDecode(data);
-		var buildings = (ArrayList)json["Teachers"];
-		for (int i = 0; i < buildings.Count; ++i) {
-			var buildingInfo = new YSTeacherInfo();
-			var buildingInfoHash = (Hashtable)buildings[i];
-			buildingInfo.m_teacherType = (TeacherTypes)Enum.Parse(typeof(TeacherTypes), buildingInfoHash["TeacherType"].ToString());
-			buildingInfo.m_unlockPrice = long.Parse(buildingInfoHash["UnlockPrice"].ToString());
-			buildingInfo.m_baseLevelUpPrice = long.Parse(buildingInfoHash["BaseLevelUpPrice"].ToString());
+		var teachers = (ArrayList)json["Teachers"];
+		for (int i = 0; i < teachers.Count; ++i) {
+			var teacherInfo = new YSTeacherInfo();
+			var teacherInfoHash = (Hashtable)teachers[i];
+			teacherInfo.m_teacherType = (TeacherTypes)Enum.Parse(typeof(TeacherTypes), teacherInfoHash["TeacherType"].ToString());
+			teacherInfo.m_unlockPrice = long.Parse(teacherInfoHash["UnlockPrice"].ToString());
+			teacherInfo.m_baseLevelUpPrice = long.Parse(teacherInfoHash["BaseLevelUpPrice"].ToString());
 			// BaseEarningPerSec is parsed as a long.
-			buildingInfo.m_baseEarningPerSec = long.Parse(buildingInfoHash["BaseEarningPerSec"].ToString());
+			teacherInfo.m_baseEarningPerSec = long.Parse(teacherInfoHash["BaseEarningPerSec"].ToString());
 
 			// On a duplicate teacher type the first entry is kept.
-			if (m_buildingInfoDict.ContainsKey(buildingInfo.m_teacherType)) continue;
-			m_buildingInfoDict.Add(buildingInfo.m_teacherType, buildingInfo);
+			if (m_teacherInfoDict.ContainsKey(teacherInfo.m_teacherType)) continue;
+			m_teacherInfoDict.Add(teacherInfo.m_teacherType, teacherInfo);
 		}
 	}
 
 	public static YSTeacherInfo GetTeacherInfo(TeacherTypes teacherType) {
-		return m_buildingInfoDict.ContainsKey(teacherType) ? m_buildingInfoDict[teacherType] : null;
+		return m_teacherInfoDict.ContainsKey(teacherType) ? m_teacherInfoDict[teacherType] : null;
 	}
 }
 

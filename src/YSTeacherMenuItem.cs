@@ -24,9 +24,9 @@ public class YSTeacherMenuItem : YSMenuItem
         Refresh();
     }
 
-    public void SetTeacherInfo(TeacherTypes buildingType)
+    public void SetTeacherInfo(TeacherTypes teacherType)
     {
-        m_teacherType = buildingType;
+        m_teacherType = teacherType;
         m_info = YSTeacherDataManager.GetTeacherInfo(m_teacherType);
         m_icon.sprite = m_iconSpriteList[(int)m_teacherType];
     }

@@ -73,11 +73,11 @@ public class YSUnityAdsManager : YSAdManager
             OnRewardVideoAdSkippedOrFailed = null;
             OnRewardVideoAdSkippedOrFailed += failedCallback;
 
-            ShowOptions opitons = new ShowOptions();
-            opitons.resultCallback = RewardVideoAdResultHandler;
+            ShowOptions options = new ShowOptions();
+            options.resultCallback = RewardVideoAdResultHandler;
 
             // The placement name must match the one checked in IsReadyRewardVideoAd.
-            Advertisement.Show("rewardedVideo", opitons);
+            Advertisement.Show("rewardedVideo", options);
            
             return true;
         }

@@ -10,7 +10,7 @@ namespace UnityEngine.UI
             if (Input.GetKeyUp(KeyCode.Escape))
             {
                 // Stays true only when no window was hidden on this press.
-                bool anyHide = true;
+                bool nothingHidden = true;
                 List<UIWindow> windows = UIWindow.GetWindows();
 
                 foreach (var w in windows)
@@ -22,14 +22,14 @@ namespace UnityEngine.UI
                         if (w.escapeKeyAction == UIWindow.EscapeKeyAction.Hide || w.escapeKeyAction == UIWindow.EscapeKeyAction.Toggle || (w.escapeKeyAction == UIWindow.EscapeKeyAction.HideIfFocused && w.IsFocused))
                         {
                             w.Hide();
-                            anyHide = false;
+                            nothingHidden = false;
                         }
                     }
                 }
 
                 // Toggle windows reopen only when the press closed nothing, so one press never
                 // closes and reopens the same window.
-                if (anyHide) // check for toggle & show
+                if (nothingHidden) // check for toggle & show
                 {
                     foreach (var w in windows)
                     {
