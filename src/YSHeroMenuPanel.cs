@@ -96,7 +96,7 @@ public class YSHeroMenuPanel : YSPopUpPanel
             }
         }
 
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < (int)StaffShowTypes.Count; i++)
         {
             if (YSPlayerData.IsStaffShowBought((StaffShowTypes)i))
             {
@@ -186,8 +186,8 @@ public class YSHeroMenuPanel : YSPopUpPanel
         // One toggle drives both effects and music: both go to 5 or both to 0, then are saved.
         if (m_fxToggleButton.isOn)
         {
-            YSSoundManager.Instance.FXVolumeLevel = 5;
-            YSSoundManager.Instance.BGMVolumeLevel = 5;
+            YSSoundManager.Instance.FXVolumeLevel = YSSoundManager.MaxVolumeLevel;
+            YSSoundManager.Instance.BGMVolumeLevel = YSSoundManager.MaxVolumeLevel;
         }
         else
         {

@@ -111,7 +111,7 @@ public class YSInventoryMenuPanel : YSPopUpPanel
             }
         }
 
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < (int)StaffShowTypes.Count; i++)
         {
             if (YSPlayerData.IsStaffShowBought((StaffShowTypes)i))
             {

@@ -71,8 +71,7 @@ public class YSItemMenuPanel : YSPopUpPanel
         g.transform.localPosition = Vector3.zero;
 
 
-        // Assumes ItemTypes has at least 5 values.
-        for (int i = 0; i < 5; i++)
+        for (int i = 0; i < (int)ItemTypes.Count; i++)
         {
             GameObject obj = (GameObject)GameObject.Instantiate(m_itemScrollItemPrefab);
             obj.transform.SetParent(m_contentTransform);

@@ -36,12 +36,12 @@ public class YSMainSceneManager : YSSceneManager
     /// <summary>
     /// 남은 아이템 시간 리스트 - UI 산출용
     /// </summary>
-    private float[] m_remainItemTimeList = new float[5];
+    private float[] m_remainItemTimeList = new float[(int)ItemTypes.Count];
 
     /// <summary>
     /// 남은 아이템 시간 리스트 - 임시 산출용
     /// </summary>
-    private float[] m_remainItemTimeListSub = new float[5];
+    private float[] m_remainItemTimeListSub = new float[(int)ItemTypes.Count];
 
     /// <summary>
     /// 탭 당 추가 보너스율

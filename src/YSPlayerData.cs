@@ -95,7 +95,7 @@ public class YSPlayerData
             }
         }
 
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < (int)StaffShowTypes.Count; i++)
         {
             if (m_staffShowBoughtDict.ContainsKey((StaffShowTypes)i))
             {
@@ -201,7 +201,7 @@ public class YSPlayerData
             }
         }
 
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < (int)StaffShowTypes.Count; i++)
         {
             if (ObscuredPrefs.HasKey("staffshow_bought_time" + i.ToString().PadLeft(2, '0')))
             {
@@ -498,7 +498,7 @@ public class YSPlayerData
     {
         int boughtCount = 0;
 
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < (int)StaffShowTypes.Count; i++)
         {
             if (IsStaffShowBought((StaffShowTypes)i))
             {
@@ -876,7 +876,7 @@ public class YSPlayerData
     {
         float bonusRate = 0f;
 
-        for (int i = 0; i < 9; i++)
+        for (int i = 0; i < (int)StaffShowTypes.Count; i++)
         {
             if (m_staffShowBoughtDict.ContainsKey((StaffShowTypes)i) == true)
             {

@@ -25,7 +25,7 @@ public class YSSoundManager : MonoBehaviour
     /// </summary>
     public const int MaxVolumeLevel = 5;
 
-    private int m_bgmVolumeLevel = 5;
+    private int m_bgmVolumeLevel = MaxVolumeLevel;
 
     public int BGMVolumeLevel
     {
@@ -43,7 +43,7 @@ public class YSSoundManager : MonoBehaviour
         }
     }
 
-    private int m_fxVolumeLevel = 5;
+    private int m_fxVolumeLevel = MaxVolumeLevel;
 
     public int FXVolumeLevel
     {
